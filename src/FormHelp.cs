@@ -12,7 +12,7 @@ namespace MasterSlave {
             "Master on clockN and slave on clock make a rising-edge flip-flop, master on clock and slave on clockN " +
             "a falling-edge one.\r\n" +
             "Delay of gates: the delay of every gate in time units; a bar in the gate shows the delay running.\r\n" +
-            "Clock: Manual by clicks (the check box sets the level) or Generator; x sets the clock rate.\r\n" +
+            "Clock: Manual by clicks (the check box sets the level) or Generated; x sets the clock rate.\r\n" +
             "Data: Manual by clicks (the check box sets the level) or Random generator, whose data change after " +
             "the rising, falling or both clock edges; % glitches is the share of the clock period in which the data glitch.\r\n" +
             "Animation: Run speed x sets the speed, Time shows the simulation time; the buttons are Run/Stop, " +
