@@ -80,7 +80,7 @@ namespace MasterSlave
                 this.simulateCounter++;
             else
                 this.simulateCounter--;
-            if (this.simulateCounter > Simulation.Delay)
+            if (this.simulateCounter >= Simulation.Delay)
             {
                 this.simulateCounter = Simulation.Delay;
                 return lastSimulateResult = IsBuffer;
