@@ -166,11 +166,9 @@ public class RGBInfoArray
                                                 else if (newcol > singleColumn || newrow > singleRow)
                                                 {
                                                     // Clear to specified coordinate
-                                                    TB rgb = new TB();
-                                                    rgb.NoImage = true;
                                                     while (newcol > singleColumn || newrow > singleRow)
                                                     {
-                                                        this._rgbArray[singleColumn, singleRow] = rgb;
+                                                        this._rgbArray[singleColumn, singleRow].Clear();
                                                         singleColumn++;
                                                         if (singleColumn >= WIDTH_VGA)
                                                         {
