@@ -31,10 +31,34 @@ namespace MasterSlave.Tests {
             Find<Button>(f, name).PerformClick();
         }
 
+        // A shortcut key as Mono's message loop hands it to the menu strips.
         public static void Key(Form f, Keys key) {
-            Message msg = new Message();
-            object[] args = { msg, key };
-            Assert.True((bool)typeof(Form).GetMethod("ProcessCmdKey", ANY).Invoke(f, args), key + " not handled");
+            object[] args = { Message.Create(f.Handle, 0x100, (IntPtr)key, IntPtr.Zero), key };
+            Assert.True((bool)typeof(ToolStripManager).GetMethod("ProcessCmdKey", ANY).Invoke(null, args), key + " not handled");
+        }
+
+        // Opens a modal dialog, closes it from a timer and returns its type and texts.
+        public static string Dialog(Action open) {
+            string seen = null;
+            using(Timer t = new Timer() { Interval = 300 }) {
+                t.Tick += (s, e) => {
+                    foreach(Form d in new System.Collections.ArrayList(Application.OpenForms)) {
+                        if(d is Form1) continue;
+                        t.Stop();
+                        seen = d.GetType().Name + Texts(d);
+                        d.Close();
+                    }
+                };
+                t.Start();
+                open();
+            }
+            return seen;
+        }
+
+        static string Texts(Control c) {
+            string s = "\n" + c.Text;
+            foreach(Control child in c.Controls) s += Texts(child);
+            return s;
         }
 
         public static int Time(Form f) {
