@@ -44,10 +44,10 @@ namespace MasterSlave.Tests {
             using(Form1 f = Ui.Open()) {
                 Ui.Click(f, "btnRun");
                 Ui.Find<NumericUpDown>(f, "nudSpeed").Value = 20;
-                for(int run = 0; run < 3; ++run) {
+                foreach(bool key in new[] { false, true }) {
                     int t = Ui.Time(f);
-                    if(run == 0) Ui.Click(f, "btnRunToChange");
-                    else Ui.Key(f, Keys.F8);
+                    if(key) Ui.Key(f, Keys.F8);
+                    else Ui.Click(f, "btnRunToChange");
                     Ui.Pump(20000, () => !Ui.Running(f));
                     Assert.False(Ui.Running(f));
                     int[] data = Ui.Field<int[]>(f, "data");

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
-using MasterSlave;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
