@@ -608,6 +608,7 @@ namespace MasterSlave {
         }
 
         void btnRunToChange_Click(object sender, EventArgs e) {
+            this.animationRun = false;
             this.runUntilChange = true;
             this.singleStepCounter = int.MaxValue;
             this.setupAnimationTimer();

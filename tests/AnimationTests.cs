@@ -42,9 +42,9 @@ namespace MasterSlave.Tests {
         [Fact]
         public void RunToChangeStopsWhereDataOrClockChanges() {
             using(Form1 f = Ui.Open()) {
-                Ui.Click(f, "btnRun");
                 Ui.Find<NumericUpDown>(f, "nudSpeed").Value = 20;
                 foreach(bool key in new[] { false, true }) {
+                    Assert.True(Ui.Running(f));
                     int t = Ui.Time(f);
                     if(key) Ui.Key(f, Keys.F8);
                     else Ui.Click(f, "btnRunToChange");
@@ -54,6 +54,7 @@ namespace MasterSlave.Tests {
                     int[] clock = Ui.Field<int[]>(f, "clock");
                     Assert.True(data[237] != data[236] || clock[237] != clock[236]);
                     Assert.True(Ui.Time(f) > t);
+                    Ui.Key(f, Keys.F5); // started while running, stopped at the change: one Run/Stop runs again
                 }
             }
         }
