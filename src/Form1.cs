@@ -126,6 +126,7 @@ namespace MasterSlave {
             if(rateOfData < 1) rateOfData = 1;
             if(rateOfData > 16) rateOfData = 16;
             this.ClockPeriod = 1024 / rateOfData;
+            this.nudHazards_ValueChanged(this, EventArgs.Empty);
             this.clock_t %= this.ClockPeriod;
             int clockDataPeriod = 2 * this.ClockPeriod;
             this.clock_t_data %= (2 * this.ClockPeriod);

@@ -98,9 +98,11 @@ namespace MasterSlave.Tests {
         [Fact]
         public void ClockRateSetsThePeriodTo1024ByRate() {
             using(Form1 f = Ui.Open()) {
+                Ui.Find<NumericUpDown>(f, "nudHazards").Value = 50;
                 Ui.Find<NumericUpDown>(f, "nudRateOfData").Value = 16;
                 Ui.Steps(f, 1);
                 Assert.Equal(64, Ui.Field<int>(f, "ClockPeriod"));
+                Assert.Equal(32, Geometry.DATA_HAZARDS); // the glitch window follows the new period
                 int[] clock = Ui.Field<int[]>(f, "clock");
                 int last = -1;
                 for(int i = 1; i < clock.Length; ++i) {
