@@ -208,6 +208,7 @@ namespace MasterSlave {
                 }
                 this.data[i] = dataM0;
             }
+            this.data[399] = this.d0UpdateData = dataM0;
             for(int i = 0; i < 400; ++i) {
                 if(i <= 237) {
                     this.latch1[i] = 0;

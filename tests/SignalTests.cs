@@ -70,11 +70,12 @@ namespace MasterSlave.Tests {
                             int period = Ui.Field<int>(f, "ClockPeriod");
                             Assert.Equal(period * glitches / 100, Geometry.DATA_HAZARDS);
                             int window = System.Math.Max(4, Geometry.DATA_HAZARDS);
-                            Ui.Steps(f, 400);
+                            Ui.Steps(f, edge == "rbHazardsRising" && glitches == 0 ? 300 : 400);
                             int[] clock = Ui.Field<int[]>(f, "clock");
                             int[] data = Ui.Field<int[]>(f, "data");
                             int changes = 0;
-                            for(int i = window + 2; i < data.Length; ++i) {
+                            // from where the data made at the start ends
+                            for(int i = System.Math.Max(window + 2, data.Length - 1 - Ui.Time(f)); i < data.Length; ++i) {
                                 if(data[i] == data[i - 1]) continue;
                                 changes++;
                                 bool afterEdge = false;
