@@ -328,7 +328,7 @@ namespace MasterSlave {
                 vptDclN.NegateValue();
 
                 // shaded clock impulses
-                int cv = this.clockdata[0];
+                int cv = this.clock[0];
                 Pen shdLow50 = new Pen(Brushes.Gray, 2);
                 shdLow50.DashPattern = new float[] { 2, 4 };
                 Pen shdHi50 = new Pen(Brushes.Gray, 2);
