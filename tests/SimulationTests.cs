@@ -36,6 +36,30 @@ namespace MasterSlave.Tests {
             }
         }
 
+        // With delay 8, the bar in a NOT gate or buffer is short one call into a switch and long seven calls in.
+        [Fact]
+        public void DelayBarGrowsWhileTheGateSwitches() {
+            try {
+                Simulation.Delay = 2;
+                foreach(bool isBuffer in new[] { false, true }) {
+                    DNot gate = new DNot(0, 0) { IsBuffer = isBuffer };
+                    gate.Simulate(false);
+                    foreach(int calls in new[] { 1, 6 }) {
+                        for(int i = 0; i < calls; ++i) gate.Simulate(true);
+                        using(System.Drawing.Bitmap b = new System.Drawing.Bitmap(60, 330))
+                        using(System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b)) {
+                            g.Clear(System.Drawing.Color.White);
+                            gate.Draw(g, System.Drawing.Pens.Black);
+                            bool barAtTip = b.GetPixel(27, 320 - 27).ToArgb() != System.Drawing.Color.White.ToArgb();
+                            Assert.True(barAtTip == (calls == 6), (isBuffer ? "buffer" : "inverter") + " after " + calls);
+                        }
+                    }
+                }
+            } finally {
+                Simulation.Delay = 0;
+            }
+        }
+
         [Fact]
         public void SetClockNotsMakesTheClockGatesBuffersOrInverters() {
             Simulation simul = new Simulation();

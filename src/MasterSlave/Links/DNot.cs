@@ -66,7 +66,7 @@ namespace MasterSlave
             if (Simulation.Delay > 0 && simulateCounter > 0 && simulateCounter < Simulation.Delay)
             {
                 var s0 = simulateCounter;
-                if (!lastSimulateResult)
+                if (lastSimulateResult == IsBuffer)
                     s0 = Simulation.Delay - simulateCounter;
                 var x1 = s0 * delayRectangle.Width / Simulation.Delay;
                 g.FillRectangle(bd, delayRectangle.X, delayRectangle.Y, x1, delayRectangle.Height);
