@@ -163,7 +163,7 @@ public class RGBInfoArray
                                             {
                                                 if (newcol >= WIDTH_VGA || newrow >= HEIGHT_VGA)
                                                     readError = true;
-                                                else if (newcol > singleColumn || newrow > singleRow)
+                                                else if (newrow > singleRow || (newrow == singleRow && newcol > singleColumn))
                                                 {
                                                     // Clear to specified coordinate
                                                     while (newcol > singleColumn || newrow > singleRow)

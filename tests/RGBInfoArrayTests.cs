@@ -60,6 +60,17 @@ namespace MasterSlave.Tests {
             Assert.True(vga[8, 5].NoImage);
         }
 
+        // A jump back and a jump without two numbers are errors; the pixels after them still load in order.
+        [Fact]
+        public void BadJumpsAreReportedAndLoadingGoesOn() {
+            string path = Dump("vga-jumps.txt", "##= 0 1", "0100000", "##= 5 0", "0200000", "##= x", "0300000");
+            RGBInfoArray vga = new RGBInfoArray(null);
+            string message = vga.LoadFromFile(path);
+            Assert.StartsWith("Loaded", message);
+            Assert.Contains("ERRORS", message);
+            Assert.Equal(new[] { 1, 2, 3 }, new int[] { vga[5, 6].R, vga[6, 6].R, vga[7, 6].R });
+        }
+
         [Fact]
         public void AMissingFileReturnsTheExceptionsMessage() {
             string missing = Path.Combine(Path.GetTempPath(), "no-such-vga-dump.txt");
