@@ -71,8 +71,8 @@ namespace MasterSlave {
         private ToolStripMenuItem aboutMasterSlaveToolStripMenuItem;
         private Button btnRunToChange;
         private Button btn4SingleSteps;
-        private ToolStripMenuItem single2StepToolStripMenuItem;
-        private ToolStripMenuItem single5StepToolStripMenuItem;
+        private ToolStripMenuItem single4StepsToolStripMenuItem;
+        private ToolStripMenuItem runToChangeToolStripMenuItem;
         private TextBox txbSimulationTime;
         private Label label5;
         private ToolStripSeparator toolStripMenuItem1;
@@ -669,8 +669,8 @@ namespace MasterSlave {
             this.animationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.runStopToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.singleStepToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.single2StepToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.single5StepToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.single4StepsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.runToChangeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuManualClockOnOff = new System.Windows.Forms.ToolStripMenuItem();
             this.menuManualDataOnOff = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
@@ -1227,8 +1227,8 @@ namespace MasterSlave {
             this.animationToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.runStopToolStripMenuItem,
             this.singleStepToolStripMenuItem,
-            this.single2StepToolStripMenuItem,
-            this.single5StepToolStripMenuItem,
+            this.single4StepsToolStripMenuItem,
+            this.runToChangeToolStripMenuItem,
             this.menuManualClockOnOff,
             this.menuManualDataOnOff,
             this.toolStripMenuItem1,
@@ -1254,23 +1254,23 @@ namespace MasterSlave {
             this.singleStepToolStripMenuItem.Text = "1 single step";
             this.singleStepToolStripMenuItem.Click += new System.EventHandler(this.btnSingleStep_Click);
             // 
-            // single2StepToolStripMenuItem
+            // single4StepsToolStripMenuItem
             // 
-            this.single2StepToolStripMenuItem.Name = "single2StepToolStripMenuItem";
-            this.single2StepToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F7;
-            this.single2StepToolStripMenuItem.Size = new System.Drawing.Size(277, 26);
-            this.single2StepToolStripMenuItem.Tag = "4";
-            this.single2StepToolStripMenuItem.Text = "4 single steps";
-            this.single2StepToolStripMenuItem.Click += new System.EventHandler(this.btnSingleStep_Click);
+            this.single4StepsToolStripMenuItem.Name = "single4StepsToolStripMenuItem";
+            this.single4StepsToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F7;
+            this.single4StepsToolStripMenuItem.Size = new System.Drawing.Size(277, 26);
+            this.single4StepsToolStripMenuItem.Tag = "4";
+            this.single4StepsToolStripMenuItem.Text = "4 single steps";
+            this.single4StepsToolStripMenuItem.Click += new System.EventHandler(this.btnSingleStep_Click);
             // 
-            // single5StepToolStripMenuItem
+            // runToChangeToolStripMenuItem
             // 
-            this.single5StepToolStripMenuItem.Name = "single5StepToolStripMenuItem";
-            this.single5StepToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F8;
-            this.single5StepToolStripMenuItem.Size = new System.Drawing.Size(277, 26);
-            this.single5StepToolStripMenuItem.Tag = "16";
-            this.single5StepToolStripMenuItem.Text = "Run to data/clock change";
-            this.single5StepToolStripMenuItem.Click += new System.EventHandler(this.btnRunToChange_Click);
+            this.runToChangeToolStripMenuItem.Name = "runToChangeToolStripMenuItem";
+            this.runToChangeToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F8;
+            this.runToChangeToolStripMenuItem.Size = new System.Drawing.Size(277, 26);
+            this.runToChangeToolStripMenuItem.Tag = "16";
+            this.runToChangeToolStripMenuItem.Text = "Run to data/clock change";
+            this.runToChangeToolStripMenuItem.Click += new System.EventHandler(this.btnRunToChange_Click);
             // 
             // menuManualClockOnOff
             // 
