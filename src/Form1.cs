@@ -12,16 +12,16 @@ namespace MasterSlave {
 
         Simulation simul;
 
-        int[] clock = new int[400];
-        int[] clockdata = new int[400];
+        int[] clock = new int[Geometry.SHIFT_LENGHT];
+        int[] clockdata = new int[Geometry.SHIFT_LENGHT];
         int clock_t;
         int clock_t_data;
         int[] dataEdgeValues = new int[]{ 0, 1, 0, 1, 1, 0, 1, 0, 0, 1, 0, 1, 1, 0, 1, 1 };
-        int[] data = new int[400];
+        int[] data = new int[Geometry.SHIFT_LENGHT];
         int ixDataEdge;
-        int[] latch1 = new int[400];
-        int[] latch2 = new int[400];
-        int ClockPeriod = 1024;
+        int[] latch1 = new int[Geometry.SHIFT_LENGHT];
+        int[] latch2 = new int[Geometry.SHIFT_LENGHT];
+        int ClockPeriod = Geometry.CLOCK_PERIOD;
 
         int d0UpdateData;
         bool runUntilChange;
@@ -125,14 +125,14 @@ namespace MasterSlave {
             int rateOfData = (int)this.nudRateOfData.Value;
             if(rateOfData < 1) rateOfData = 1;
             if(rateOfData > 16) rateOfData = 16;
-            this.ClockPeriod = 1024 / rateOfData;
+            this.ClockPeriod = Geometry.CLOCK_PERIOD / rateOfData;
             this.nudHazards_ValueChanged(this, EventArgs.Empty);
             this.clock_t %= this.ClockPeriod;
             int clockDataPeriod = 2 * this.ClockPeriod;
             this.clock_t_data %= (2 * this.ClockPeriod);
             int tclock = this.clock_t;
             int tclockData = this.clock_t_data;
-            for(int i = 0; i < 400; ++i) {
+            for(int i = 0; i < Geometry.SHIFT_LENGHT; ++i) {
                 if(wrClock) {
                     if(tclock < this.ClockPeriod / 2) {
                         this.clock[i] = 0;
@@ -209,8 +209,8 @@ namespace MasterSlave {
                 this.data[i] = dataM0;
             }
             this.data[399] = this.d0UpdateData = dataM0;
-            for(int i = 0; i < 400; ++i) {
-                if(i <= 237) {
+            for(int i = 0; i < Geometry.SHIFT_LENGHT; ++i) {
+                if(i <= Geometry.SHIFT_MIDDLE) {
                     this.latch1[i] = 0;
                     this.latch2[i] = 0;
                 } else {
@@ -280,7 +280,7 @@ namespace MasterSlave {
             for(int i = 1; i < length; ++i) {
                 t = signal[i];
                 if(t < 0) break;
-                t1 += 2;
+                t1 += Geometry.STEP_LENGHT;
                 if(i == ixMiddle) {
                     vpt = new ValuePoint(t, new Point(t1, ybase + t * yheight));
                 }
@@ -316,12 +316,12 @@ namespace MasterSlave {
                 Rectangle rectWindow = this.panelGraph.ClientRectangle;
                 this.SetupTransformation(g, Geometry.intervalEcg, rectWindow);
                 ValuePoint vptDcl;
-                Point[] points = this.Signal2Points(this.clock, 600, 20, 237, this.rbClockManual.Checked ? 238 : this.clock.Length,
+                Point[] points = this.Signal2Points(this.clock, Geometry.Y_CLOCK, 20, Geometry.SHIFT_MIDDLE, this.rbClockManual.Checked ? Geometry.SHIFT_MIDDLE + 1 : this.clock.Length,
                     out vptDcl);
                 g.DrawLines(Pens.White, points);
                 ValuePoint vptDclN;
-                points = this.Signal2Points(this.clock, 580, -20, 237,
-                    this.rbClockManual.Checked ? 238 : this.clock.Length,
+                points = this.Signal2Points(this.clock, 580, -20, Geometry.SHIFT_MIDDLE,
+                    this.rbClockManual.Checked ? Geometry.SHIFT_MIDDLE + 1 : this.clock.Length,
                     out vptDclN);
                 if(this.rbL1ClockN.Checked || this.rbL2ClockN.Checked)
                     g.DrawLines(Pens.Cyan, points);
@@ -335,14 +335,14 @@ namespace MasterSlave {
                 shdHi50.DashPattern = new float[] { 1, 2 };
                 for(int i = 1; i < this.clock.Length; ++i) {
                     if(this.clock[i] != cv) {
-                        int xPos = i * 2;
-                        int lenV = 100 + 355;
-                        g.DrawLine(this.clock[i] == 1 ? shdLow50 : shdHi50, xPos, lenV, xPos, 355);
+                        int xPos = i * Geometry.STEP_LENGHT;
+                        int lenV = 100 + Geometry.Y_QSLAVE;
+                        g.DrawLine(this.clock[i] == 1 ? shdLow50 : shdHi50, xPos, lenV, xPos, Geometry.Y_QSLAVE);
                         cv = this.clock[i];
                     }
                 }
                 Pen penData = new Pen(Brushes.White, 3);
-                Point[] pt2 = Signal2Points(this.data, 435, 20, 237, this.rbDataManual.Checked ? 238 : this.data.Length,
+                Point[] pt2 = Signal2Points(this.data, Geometry.Y_DATA, 20, Geometry.SHIFT_MIDDLE, this.rbDataManual.Checked ? Geometry.SHIFT_MIDDLE + 1 : this.data.Length,
                     out ValuePoint vptData);
                 g.DrawLines(penData, pt2);
                 vptData.Triangle(g, Brushes.Red, true);
@@ -371,16 +371,16 @@ namespace MasterSlave {
                 int xMiddle1;
                 this.DrawLatch(g, new Point(300, 485), Brushes.Blue, penUnmaskedL1Q, vptClkTrig1, out xMiddle1);
 
-                int latchQ1_vert = vpTrigDataL1Q + (this.latch1[237] != 0 ? 20 : 0);
+                int latchQ1_vert = vpTrigDataL1Q + (this.latch1[Geometry.SHIFT_MIDDLE] != 0 ? 20 : 0);
                 g.FillRectangle(Brushes.Blue, xMiddle1 - 5, latchQ1_vert, 10, 10);
 
                 if(vptClkTrig1.Value == 1) {
                     g.DrawLine(penUnmaskedL1Q, ptInput.X, ptInput.Y + 5, xMiddle1, latchQ1_vert + 5);
                 }
 
-                Point[] pt3s = Signal2Points(this.latch1, 395, 20, 237, out ValuePoint vptLatchOut1);
+                Point[] pt3s = Signal2Points(this.latch1, Geometry.Y_QMASTER, 20, Geometry.SHIFT_MIDDLE, out ValuePoint vptLatchOut1);
                 int latch1_vert = vptLatchOut1.Value == 0 ? vptLatchOut1.Pt.Y : (vptLatchOut1.Pt.Y - 20);
-                g.DrawLine(Pens.Gray, 150, latch1_vert, 800, latch1_vert);
+                g.DrawLine(Pens.Gray, Geometry.TEXT_LENGTH, latch1_vert, Geometry.XLENGTH, latch1_vert);
                 g.DrawLines(penUnmaskedL1Q, pt3s);
                 vptLatchOut1.Triangle90(g, Brushes.Blue, true);
 
@@ -393,45 +393,45 @@ namespace MasterSlave {
                 int xMiddle2;
                 this.DrawLatch(g, new Point(550, 485), Brushes.Green, penUnmaskedL2Q, vptClkTrig2, out xMiddle2);
 
-                int latchQ2_vert = vpTrigDataL1Q + (this.latch2[237] != 0 ? 20 : 0);
+                int latchQ2_vert = vpTrigDataL1Q + (this.latch2[Geometry.SHIFT_MIDDLE] != 0 ? 20 : 0);
                 g.FillRectangle(Brushes.Green, xMiddle2 - 5, latchQ2_vert, 10, 10);
 
                 if(vptClkTrig2.Value == 1) {
                     g.DrawLine(penUnmaskedL2Q, xMiddle1, latchQ1_vert + 5, xMiddle2, latchQ2_vert + 5);
                 }
 
-                Point[] pt3 = Signal2Points(this.latch2, 355, 20, 237, out ValuePoint vptLatchOut2);
+                Point[] pt3 = Signal2Points(this.latch2, Geometry.Y_QSLAVE, 20, Geometry.SHIFT_MIDDLE, out ValuePoint vptLatchOut2);
                 int latch2_vert = vptLatchOut2.Value == 0 ? vptLatchOut2.Pt.Y : vptLatchOut2.Pt.Y - 20;
-                g.DrawLine(Pens.Gray, 150, latch2_vert, 800, latch2_vert);
+                g.DrawLine(Pens.Gray, Geometry.TEXT_LENGTH, latch2_vert, Geometry.XLENGTH, latch2_vert);
                 g.DrawLines(penUnmaskedL2Q, pt3);
                 vptLatchOut2.Triangle90(g, Brushes.Green, true);
 
                 this.simul.DrawMasterSlave(g, 0, 0);
-                g.FillRectangle(Brushes.Black, 0, 330, 150, 320);
+                g.FillRectangle(Brushes.Black, 0, Geometry.Y_WHITE, Geometry.TEXT_LENGTH, 320);
 
                 g.ResetTransform();
 
                 double ratio = rectWindow.Width / 800d;
                 Font font = new Font("Arial", (float)(int)(12 * ratio));
-                int step = rectWindow.Height / 16;
+                int step = rectWindow.Height / Geometry.ZONE_COUNT;
                 StringFormat format = new StringFormat() {
                     Alignment = StringAlignment.Far
                 };
 
-                int xName = (int)(150 * ratio) - 10;
+                int xName = (int)(Geometry.TEXT_LENGTH * ratio) - 10;
                 g.DrawString("CLOCK", font, Brushes.White, new Point(xName, step / 2), format);
                 if(this.rbL1ClockN.Checked || this.rbL2ClockN.Checked)
                     g.DrawString("not CLOCK", font, Brushes.Cyan, new Point(xName, 3 * step / 2), format);
                 g.DrawString("Data", font, Brushes.Red, new Point(xName, 9 * step / 2), format);
 
-                int xCheckBoxes = (int)(ratio * 100);
+                int xCheckBoxes = (int)(ratio * Simulation.XOrg);
                 g.DrawString("Data ", font, Brushes.Red, new Point(xCheckBoxes, 33 * step / 4), format);
                 g.DrawString("CLOCK ", font, Brushes.Black, new Point(xCheckBoxes, 60 * step / 4), format);
 
-                int xQm = (int)(ratio * (100 + 100 + 100 + 100 + 20));
+                int xQm = (int)(ratio * Simulation.X_QmText);
                 g.DrawString("Qm", font, Brushes.Blue, new Point(xQm, 33 * step / 4));
 
-                int xQs = (int)(ratio * 730);
+                int xQs = (int)(ratio * Simulation.X_QSlaveWireEnd);
                 g.DrawString(" Qs", font, Brushes.Green, new Point(xQs, 36 * step / 4));
 
                 g.DrawString("Master-Qm", font, Brushes.Blue, new Point(xName, 11 * step / 2), format);
@@ -463,30 +463,30 @@ namespace MasterSlave {
                 } else {
                     this.SetClock(false);
                     this.Shift(this.clock);
-                    this.clock[237] = this.cbClock.Checked ? 1 : 0;
+                    this.clock[Geometry.SHIFT_MIDDLE] = this.cbClock.Checked ? 1 : 0;
                 }
 
                 this.Shift(this.data);
                 if(!this.rbDataManual.Checked) {
                     this.UpdateData();
                 } else {
-                    this.data[237] = this.cbData.Checked ? 1 : 0;
+                    this.data[Geometry.SHIFT_MIDDLE] = this.cbData.Checked ? 1 : 0;
                 }
 
                 this.Shift(this.latch1);
                 this.Shift(this.latch2);
 
-                this.simul.SimulationStep(this.data[237] != 0, this.clock[237] != 0);
+                this.simul.SimulationStep(this.data[Geometry.SHIFT_MIDDLE] != 0, this.clock[Geometry.SHIFT_MIDDLE] != 0);
 
-                this.latch1[237] = (this.simul.QM ? 1 : 0);
-                this.latch2[237] = (this.simul.QS ? 1 : 0);
+                this.latch1[Geometry.SHIFT_MIDDLE] = (this.simul.QM ? 1 : 0);
+                this.latch2[Geometry.SHIFT_MIDDLE] = (this.simul.QS ? 1 : 0);
 
                 panelGraph.Invalidate();
             } finally {
                 int speedIdxTime = (int)(nudSpeed.Value - 1);
                 if(runUntilChange) {
-                    if(data[237] != data[236] ||
-                        clock[237] != clock[236]) {
+                    if(data[Geometry.SHIFT_MIDDLE] != data[Geometry.SHIFT_MIDDLE - 1] ||
+                        clock[Geometry.SHIFT_MIDDLE] != clock[Geometry.SHIFT_MIDDLE - 1]) {
                         singleStepCounter = 0;
                         runUntilChange = false;
                     }
@@ -590,7 +590,7 @@ namespace MasterSlave {
         void rbDataManual_CheckedChanged(object sender, EventArgs e) {
             if(this.rbDataManual.Checked) {
                 this.cbData.Enabled = true;
-                this.cbData.Checked = this.data[237] > 0 ? true : false;
+                this.cbData.Checked = this.data[Geometry.SHIFT_MIDDLE] > 0;
             } else {
                 this.cbData.Enabled = false;
             }

@@ -52,7 +52,7 @@ namespace MasterSlave.Tests {
                     Assert.False(Ui.Running(f));
                     int[] data = Ui.Field<int[]>(f, "data");
                     int[] clock = Ui.Field<int[]>(f, "clock");
-                    Assert.True(data[237] != data[236] || clock[237] != clock[236]);
+                    Assert.True(data[Geometry.SHIFT_MIDDLE] != data[Geometry.SHIFT_MIDDLE - 1] || clock[Geometry.SHIFT_MIDDLE] != clock[Geometry.SHIFT_MIDDLE - 1]);
                     Assert.True(Ui.Time(f) > t);
                     Ui.Key(f, Keys.F5); // started while running, stopped at the change: one Run/Stop runs again
                 }

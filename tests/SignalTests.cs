@@ -4,7 +4,7 @@ using Xunit;
 namespace MasterSlave.Tests {
     public class SignalTests {
         static int At(Form1 f, string signal) {
-            return Ui.Field<int[]>(f, signal)[237];
+            return Ui.Field<int[]>(f, signal)[Geometry.SHIFT_MIDDLE];
         }
 
         // Sets the manual clock and data check boxes and steps twice.
