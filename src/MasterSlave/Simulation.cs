@@ -5,27 +5,27 @@ namespace MasterSlave
     class Simulation
     {
         public const int XOrg = 100;
-        private DNot mDnot = new DNot(XOrg + 50, YmR2 - 22);
-        private DNot cNot1 = new DNot(XOrg + 50, YcNotOrg);
-        private DNand mS = new DNand(XOrg + 150, 0);
-        private DNand mR = new DNand(XOrg + 150, YmROrg);
-        private DNand mSN = new DNand(XOrg + 250, YmS1);
-        private DNand mRN = new DNand(XOrg + 250, YmRNOrg);
-        private DNot cNot2 = new DNot(XOrg + 300, YcNotOrg);
-        private DNand sS = new DNand(XOrg + 420, 0);
-        private DNand sR = new DNand(XOrg + 420, YmROrg);
-        private DNand sSN = new DNand(XOrg + 520, YmS1);
-        private DNand sRN = new DNand(XOrg + 520, YmRNOrg);
+        private DNot mDnot = new DNot(X1not, YmR2 - 22);
+        private DNot cNot1 = new DNot(X1not, YcNotOrg);
+        private DNand mS = new DNand(X2mSR, 0);
+        private DNand mR = new DNand(X2mSR, YmROrg);
+        private DNand mSN = new DNand(X3mSRN, YmS1);
+        private DNand mRN = new DNand(X3mSRN, YmRNOrg);
+        private DNot cNot2 = new DNot(X4cNot2, YcNotOrg);
+        private DNand sS = new DNand(X6sSR, 0);
+        private DNand sR = new DNand(X6sSR, YmROrg);
+        private DNand sSN = new DNand(X7sSRN, YmS1);
+        private DNand sRN = new DNand(X7sSRN, YmRNOrg);
 
         private const int X1not = XOrg + 50;
         private const int X2mSR = XOrg + 150; 
         private const int X3mSRN = XOrg + 250;
         private const int X4cNot2 = XOrg + 300;
-        private const int X5cNot2End = X4cNot2 + 33;
+        private const int X5cNot2End = X4cNot2 + DNot.WIDTH2;
         private const int X6sSR =  XOrg + 420;
         private const int X7sSRN =  XOrg + 520;
         public const int X_QSlaveWireEnd = X7sSRN + 100 + 10;
-        public const int X_QmText = X3mSRN + 70;
+        public const int X_QmText = X3mSRN + DNand.WIDTH3;
    
         private Pen penwireF = new Pen(Brushes.Blue, 3);
         private Pen penwireT = new Pen(Brushes.DarkRed, 3);
@@ -91,13 +91,13 @@ namespace MasterSlave
         private DWire wD1 = new DWire(new int[] { XOrg, X2mSR }, new int[] { YmS1, YmS1 });
         private DWire wD2 = new DWire(true, new int[] { XOrg + 30, XOrg + 30, X1not },
                                     new int[] { YmS1, YmR2, YmR2 });
-        private DWire wD2N = new DWire(new int[] { X1not + 49, X2mSR },
+        private DWire wD2N = new DWire(new int[] { X1not + DNot.WIDTH3, X2mSR },
                                             new int[] { YmR2, YmR2 });
-        private DWire wSmQ1 = new DWire(new int[] { X2mSR + 70, X3mSRN }, new int[] { YmSQ, YmSQ });
+        private DWire wSmQ1 = new DWire(new int[] { X2mSR + DNand.WIDTH3, X3mSRN }, new int[] { YmSQ, YmSQ });
         
-        private DWire wRmQ1 = new DWire(new int[] { X2mSR + 70, X3mSRN }, new int[] { YmRQ, YmRQ });
-        private DWire wSsQ1 = new DWire(new int[] { X6sSR + 70, X7sSRN }, new int[] { YmSQ, YmSQ });
-        private DWire wRsQ1 = new DWire(new int[] { X6sSR + 70, X7sSRN }, new int[] { YmRQ, YmRQ });
+        private DWire wRmQ1 = new DWire(new int[] { X2mSR + DNand.WIDTH3, X3mSRN }, new int[] { YmRQ, YmRQ });
+        private DWire wSsQ1 = new DWire(new int[] { X6sSR + DNand.WIDTH3, X7sSRN }, new int[] { YmSQ, YmSQ });
+        private DWire wRsQ1 = new DWire(new int[] { X6sSR + DNand.WIDTH3, X7sSRN }, new int[] { YmRQ, YmRQ });
         
         
         private DWire wSNQmRN = new DWire(true,
@@ -115,16 +115,16 @@ namespace MasterSlave
 
                                             
         private DWire wmSNQ = new DWire(new int[] { X_QmText, X3mSRN + 110 }, new int[] { YmS2, YmS2 });
-        private DWire wsSNQ = new DWire(new int[] { X7sSRN + 70, X_QSlaveWireEnd }, new int[] { YmS2, YmS2 });
+        private DWire wsSNQ = new DWire(new int[] { X7sSRN + DNand.WIDTH3, X_QSlaveWireEnd }, new int[] { YmS2, YmS2 });
         private DWire wmRNQ = new DWire(new int[] { X_QmText, X3mSRN + 110 }, new int[] { YmR1, YmR1 });
-        private DWire wsRNQ = new DWire(new int[] { X7sSRN + 70, X_QSlaveWireEnd }, new int[] { YmR1, YmR1 });
+        private DWire wsRNQ = new DWire(new int[] { X7sSRN + DNand.WIDTH3, X_QSlaveWireEnd }, new int[] { YmR1, YmR1 });
         
         private DWire wmSN2sS = new DWire(new int[] { X3mSRN + 110, X3mSRN + 130, X3mSRN + 130, X6sSR },
             new int[] { YmS2, YmS2, YmS1, YmS1 });
         private DWire wmRN2sR = new DWire(new int[] { X3mSRN + 110, X3mSRN + 130, X3mSRN + 130, X6sSR },
             new int[] { YmR1, YmR1, YmR2, YmR2 });
         private DWire wclock0 = new DWire(new int[] { XOrg, X1not }, new int[] { Yclock, Yclock });
-        private DWire wclock1a = new DWire(new int[] { X1not + 33, X4cNot2 },
+        private DWire wclock1a = new DWire(new int[] { X1not + DNot.WIDTH2, X4cNot2 },
                                                             new int[] { Yclock, Yclock });
         private DWire wclock1b = new DWire(true, new int[] { X2mSR - XW, X2mSR - XW, X2mSR },
                                                 new int[] { Yclock, YmS2, YmS2 });

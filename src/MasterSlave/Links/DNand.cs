@@ -24,27 +24,25 @@ namespace MasterSlave
         public DNand(int x, int y)
         {
             X = x;
-            Y = 320 - y;
+            Y = Geometry.Y_PICTURE - y;
             List<PointF> list = new List<PointF>();
-            PointF p1, p2, p3, p4;
-            list.Add(p1 = new PointF(X, Y));
-            list.Add(p2 = new PointF(X + WIDTH1, Y));
+            list.Add(new PointF(X, Y));
+            list.Add(new PointF(X + WIDTH1, Y));
             double radius = 33;
             double radius2 = 34;  // compensate for some dots
             for (int deg = -80; deg <= 80; deg += 5)
             {
                 double angle = Math.PI / 180 * deg;
-                double x1 = radius2 * Math.Cos(angle) + 20 + X;
+                double x1 = radius2 * Math.Cos(angle) + WIDTH1 + X;
                 double y1 = -(radius * Math.Sin(angle) + 33) + Y;
                 list.Add(new PointF((float)x1, (float)y1));
             }
-            list.Add(p3 = new PointF(X + WIDTH1, Y - HEIGHT));
-            list.Add(p4= new PointF(X, Y - HEIGHT));
+            list.Add(new PointF(X + WIDTH1, Y - HEIGHT));
+            list.Add(new PointF(X, Y - HEIGHT));
             this.points = list.ToArray();
 
             list.Clear();
             double radius3 = 8;
-            var center = new PointF(X + WIDTH2, Y - 33);
             for (int deg = 0; deg < 360; deg += 30)
             {
                 double angle = Math.PI / 180 * deg;
@@ -59,8 +57,7 @@ namespace MasterSlave
 
         public void Draw(Graphics g, Pen penline)
         {
-            Brush b;
-            g.FillPolygon(b = Simulation.GetBrush(!lastSimulateResult), points);
+            g.FillPolygon(Simulation.GetBrush(!lastSimulateResult), points);
             g.DrawPolygon(penline, points);
             Brush bd;
             g.FillPolygon(bd = Simulation.GetBrush(lastSimulateResult), bubblePoints);

@@ -24,17 +24,15 @@ namespace MasterSlave
         public DNot(int x, int y)
         {
             X = x;
-            Y = 320 - y;
+            Y = Geometry.Y_PICTURE - y;
             List<PointF> list = new List<PointF>();
-            PointF p1, p2, p3;
-            list.Add(p1 = new PointF(X, Y));
-            list.Add(p2 = new PointF(X + WIDTH2, Y - 22));
-            list.Add(p3 = new PointF(X, Y - HEIGHT));
+            list.Add(new PointF(X, Y));
+            list.Add(new PointF(X + WIDTH2, Y - 22));
+            list.Add(new PointF(X, Y - HEIGHT));
             this.points = list.ToArray();
 
             list.Clear();
             double radius3 = 8;
-            var center = new PointF(X + WIDTH2, Y - 22);
             for (int deg = 0; deg < 360; deg += 30)
             {
                 double angle = Math.PI / 180 * deg;
@@ -49,17 +47,17 @@ namespace MasterSlave
 
         public void Draw(Graphics g, Pen penline)
         {
-            Brush b,bd;
+            Brush bd;
             if (!IsBuffer)
             {
-                g.FillPolygon(b = Simulation.GetBrush(!lastSimulateResult), points);
+                g.FillPolygon(Simulation.GetBrush(!lastSimulateResult), points);
                 g.DrawPolygon(penline, points);
                 g.FillPolygon(bd = Simulation.GetBrush(lastSimulateResult), bubblePoints);
                 g.DrawPolygon(penline, bubblePoints);
             }
             else
             {
-                g.FillPolygon(b = Simulation.GetBrush(lastSimulateResult), points);
+                g.FillPolygon(Simulation.GetBrush(lastSimulateResult), points);
                 bd = Simulation.GetBrush(lastSimulateResult);
                 g.DrawPolygon(penline, points);
             }

@@ -23,7 +23,7 @@ namespace MasterSlave
                 throw new Exception("Wrong length of x/y-point arrays");
             for (int i = 0; i < x.Length; i++)
             {
-                list.Add(new Point(x[i], 320 - y[i]));
+                list.Add(new Point(x[i], Geometry.Y_PICTURE - y[i]));
             }
             points = list.ToArray();
             if (isStartBubble)
