@@ -185,12 +185,10 @@ namespace MasterSlave {
                     continue;
                 }
                 if(dataM1 == 0) {
-                    {
-                        int d = this.dataEdgeValues[this.ixDataEdge];
-                        clkcyc = d;
-                        dataM0 = d;
-                        this.data[i] = d;
-                    }
+                    int d = this.dataEdgeValues[this.ixDataEdge];
+                    clkcyc = d;
+                    dataM0 = d;
+                    this.data[i] = d;
                     this.ixDataEdge++;
                     this.ixDataEdge %= this.dataEdgeValues.Length;
                     dataM1++;
@@ -412,7 +410,7 @@ namespace MasterSlave {
                 g.ResetTransform();
 
                 double ratio = rectWindow.Width / 800d;
-                Font font = new Font("Arial", (float)(int)(12 * ratio));
+                Font font = new Font("Arial", (int)(12 * ratio));
                 int step = rectWindow.Height / Geometry.ZONE_COUNT;
                 StringFormat format = new StringFormat() {
                     Alignment = StringAlignment.Far
@@ -504,7 +502,7 @@ namespace MasterSlave {
         }
 
         private void nudHazards_ValueChanged(object sender, EventArgs e) {
-            Geometry.DATA_HAZARDS = (int)this.ClockPeriod * (int)nudHazards.Value / 100;
+            Geometry.DATA_HAZARDS = this.ClockPeriod * (int)nudHazards.Value / 100;
         }
 
         private void nudSpeed_ValueChanged(object sender, EventArgs e) {

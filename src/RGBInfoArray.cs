@@ -257,7 +257,7 @@ public class RGBInfoArray
             {
                 // Get pixel color
 
-                TB pix = isScreenBitmap ? this[i, j] : this[i + 5, j + 5];
+                TB pix = isScreenBitmap ? this[i, j] : this[i + BORDER_AROUND, j + BORDER_AROUND];
                 System.Drawing.Color c;
                 if (pix == null)
                     c = System.Drawing.Color.Black;
