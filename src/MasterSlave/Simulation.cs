@@ -187,6 +187,9 @@ namespace MasterSlave
             Pen penBuffer = new Pen(Brushes.Black, 4);
             cNot1.Draw(g, penBuffer);
             cNot2.Draw(g, penBuffer);
+            penblue.Dispose();
+            pengreen.Dispose();
+            penBuffer.Dispose();
 
         }
         
