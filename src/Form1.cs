@@ -434,6 +434,14 @@ namespace MasterSlave {
 
                 g.DrawString("Master-Qm", font, Brushes.Blue, new Point(xName, 11 * step / 2), format);
                 g.DrawString("Slave-Qs", font, Brushes.Green, new Point(xName, 13 * step / 2), format);
+                shdLow50.Dispose();
+                shdHi50.Dispose();
+                penData.Dispose();
+                penUnmasked.Dispose();
+                penUnmaskedL1Q.Dispose();
+                penUnmaskedL2Q.Dispose();
+                font.Dispose();
+                format.Dispose();
             } catch(Exception) {
             }
         }
